@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace ConsoleApp3
+{
+    class Program
+    {
+        static void Main(string[] args)
+        {
+
+            Remove_Hosts("dldir1v6.qq.com");
+            Remove_Hosts("dldir1.qq.com");
+            Console.WriteLine("处理成功");
+        }
+
+        public static void Remove_Hosts(string hosts_str)
+        {
+            var path = Environment.GetFolderPath(Environment.SpecialFolder.System) + @"\drivers\etc\hosts";
+
+            // Throws if the hosts file is missing; clearing read-only lets the later write
+            // succeed.
+            var attributes = System.IO.File.GetAttributes(path);
+            if ((attributes & System.IO.FileAttributes.ReadOnly) == System.IO.FileAttributes.ReadOnly)
+            {
+                System.IO.File.SetAttributes(path, attributes & ~System.IO.FileAttributes.ReadOnly);
+            }
+
+            string[] _read = File.ReadAllLines(path);
+            List<string> _write = _read.ToList();
+            // Substring match, so comment lines and longer names containing the text are dropped
+            // too; "dldir1v6.qq.com" does not contain "dldir1.qq.com", hence two calls.
+            _write.RemoveAll(x => x.Contains(hosts_str));
+            // Rewrites the whole file on every call.
+            File.WriteAllLines(path, _write.ToArray());
+        }
+    }
+}
