@@ -1,7 +1,7 @@
 #!/bin/bash
 # Builds src, then runs the built program as a user would: two cases.
 cd "$(dirname "$0")" || exit 1
-dotnet build src -v q >/dev/null || { echo "build failed"; exit 1; }
+b=$(dotnet build src -v q) || { echo "$b"; echo "build failed"; exit 1; }
 app=$PWD/src/bin/Debug/net10.0/ConsoleApp3 stub=$PWD/stubs/hosts hosts='\drivers\etc\hosts'
 pass=0 fail=0
 result() { if [ "$1" = 0 ]; then pass=$((pass + 1)); else fail=$((fail + 1)); echo "FAIL: $2"; fi; }
