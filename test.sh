@@ -1,5 +1,5 @@
 #!/bin/bash
-# Builds src, then runs the built program as a user would: two cases.
+# Builds src, then runs the built program as a user would: three cases.
 cd "$(dirname "$0")" || exit 1
 b=$(dotnet build src -v q) || { echo "$b"; echo "build failed"; exit 1; }
 app=$PWD/src/bin/Debug/net10.0/ConsoleApp3 stub=$PWD/stubs/hosts hosts='\drivers\etc\hosts'
@@ -10,6 +10,10 @@ cd "$(mktemp -d)" && cp "$stub" "$hosts" && chmod 444 "$hosts"
 out=$("$app") && [ "$out" = 处理成功 ] && [[ $(stat -c %A "$hosts") == ??w* ]] &&
   diff "$hosts" <(grep -v dldir1 "$stub")
 result $? 'removes the QQ lines from a read-only hosts file'
+
+cd "$(mktemp -d)" && printf '10.0.0.1 a.test dldir1.qq.com b.test\n' > "$hosts"
+"$app" > /dev/null && [ "$(cat "$hosts")" = '10.0.0.1 a.test b.test' ]
+result $? 'keeps the other names on a shared line'
 
 cd "$(mktemp -d)"
 out=$("$app" 2>/dev/null)

@@ -31,6 +31,13 @@ namespace ConsoleApp3
             List<string> _write = _read.ToList();
             // Substring match, so comment lines and longer names containing the text are dropped
             // too; "dldir1v6.qq.com" does not contain "dldir1.qq.com", hence two calls.
+            // A line that maps other names too keeps them; only the matching names leave it.
+            for (int i = 0; i < _write.Count; i++)
+            {
+                var kept = _write[i].Split((char[])null, StringSplitOptions.RemoveEmptyEntries).Where(n => !n.Contains(hosts_str)).ToArray();
+                if (_write[i].Contains(hosts_str) && kept.TakeWhile(n => !n.StartsWith("#")).Count() > 1)
+                    _write[i] = string.Join(" ", kept);
+            }
             _write.RemoveAll(x => x.Contains(hosts_str));
             // Rewrites the whole file on every call.
             File.WriteAllLines(path, _write.ToArray());
