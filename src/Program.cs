@@ -21,10 +21,10 @@ namespace ConsoleApp3
 
             // Throws if the hosts file is missing; clearing read-only lets the later write
             // succeed.
-            var attributes = System.IO.File.GetAttributes(path);
-            if ((attributes & System.IO.FileAttributes.ReadOnly) == System.IO.FileAttributes.ReadOnly)
+            var attributes = File.GetAttributes(path);
+            if ((attributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
             {
-                System.IO.File.SetAttributes(path, attributes & ~System.IO.FileAttributes.ReadOnly);
+                File.SetAttributes(path, attributes & ~FileAttributes.ReadOnly);
             }
 
             string[] _read = File.ReadAllLines(path);
